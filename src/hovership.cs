@@ -22,8 +22,8 @@ public class hovership : MonoBehaviour {
 	}
 	void FixedUpdate () {
 
-		// LookAt treats this input vector as a world point, so the ship faces it as seen from the
-		// world origin.
+		// The input is a direction; LookAt takes a world point, so the ship aims at the point that
+		// lies in that direction from where it stands.
 		movedir = new Vector3 (UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetAxis ("Horizontal"), 0, UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetAxis ("Vertical"));
 
 		if (UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetAxis ("Horizontal") != 0 || UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetAxis ("Vertical") != 0) {
@@ -35,7 +35,7 @@ public class hovership : MonoBehaviour {
 			if (!thruster.GetComponent<AudioSource>().isPlaying) {
 				thruster.GetComponent<AudioSource> ().Play ();
 			}
-			transform.LookAt (movedir, transform.up);
+			transform.LookAt (transform.position + movedir, transform.up);
 			// The force is along the ship's own forward axis, so it moves toward the faced
 			// direction at 1 unit/s² while input is held.
 			gameObject.GetComponent<Rigidbody> ().AddRelativeForce (Vector3.forward, ForceMode.Acceleration);

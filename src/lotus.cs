@@ -22,7 +22,7 @@ public class lotus : MonoBehaviour {
 		if (UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetAxis ("Horizontal") != 0 || UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetAxis ("Vertical") != 0) {
 			// The input is negated and force applied backward, so the model's back side is treated
 			// as its front.
-			transform.LookAt (-temp, transform.up);
+			transform.LookAt (transform.position - temp, transform.up);
 			if (idle.isPlaying) {
 				idle.Stop ();
 			}

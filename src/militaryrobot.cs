@@ -35,7 +35,7 @@ public class militaryrobot : MonoBehaviour
 				gameObject.GetComponent<AudioSource>().Play();
 			}
 			// Rotation and force go to player, but the walking sound belongs to this object.
-			player.transform.LookAt (lookdir);
+			player.transform.LookAt (player.transform.position + lookdir);
 			player.GetComponent<Rigidbody> ().AddRelativeForce (Vector3.forward, ForceMode.Acceleration);
 		} else {
 			anim.StartPlayback ();

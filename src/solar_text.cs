@@ -9,8 +9,8 @@ public class solar_text : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// The negated camera position turns the label's forward away from the camera, so its text
-		// reads the right way.
-		transform.LookAt (-camm.transform.position);
+		// Aiming past the label along the camera-to-label direction turns its forward away from the
+		// camera, so its text reads the right way.
+		transform.LookAt (transform.position + (transform.position - camm.transform.position));
 	}
 }
