@@ -30,9 +30,7 @@ public class lotus : MonoBehaviour {
 				rev.Play ();
 			}
 			anim.SetBool ("run", true);
-			// An impulse in Update makes the push depend on frame rate; at 60 fps that is 120
-			// units of momentum per second.
-			gameObject.GetComponent<Rigidbody> ().AddRelativeForce (Vector3.back * 2, ForceMode.Impulse);
+			gameObject.GetComponent<Rigidbody> ().AddRelativeForce (Vector3.back * (2 * Time.deltaTime / Time.fixedDeltaTime), ForceMode.Impulse);
 		} else {
 			anim.SetBool ("run", false);
 			if (rev.isPlaying) {

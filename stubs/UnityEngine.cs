@@ -103,6 +103,10 @@ namespace UnityEngine {
 		public void StopPlayback () => frozen = false;
 	}
 
+	public static class Time {
+		public const float deltaTime = Scene.step, fixedDeltaTime = deltaTime;
+	}
+
 	public class WaitForSeconds {
 		internal float seconds;
 		public WaitForSeconds (float seconds) => this.seconds = seconds;
